@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PlayerHealthController : MonoBehaviour
+{
+    public static float PlayerHealth = 100;
+}
