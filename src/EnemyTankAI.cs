@@ -182,6 +182,7 @@ public class EnemyTankAI : MonoBehaviour {
             exp.transform.SetParent(transform);
             tankGunController.enabled = false;
             tankController.enabled = false;
+            GameManager.Instance.KillsIncrement();
         }
     }
 }

@@ -151,9 +151,8 @@ public class GameManager : MonoBehaviour
     {
         TimeRewardText.transform.parent.gameObject.SetActive(true);
 
-        // Exactly 10 seconds into a minute matches neither branch and leaves the text unchanged;
         // 75 s shows "1:15", 65 s shows "1:05".
-        if (gamePlayTime % 60 > 10)
+        if (gamePlayTime % 60 >= 10)
         {
             TimeRewardText.text = ((int)gamePlayTime / 60) + ":" + (int)(gamePlayTime % 60);
         }
@@ -165,10 +164,10 @@ public class GameManager : MonoBehaviour
         CashRewardText.text = cash.ToString();
         CoinsRewardText.text = coins.ToString();
 
-        // The doubled values are kept for FFnbei: 100 coins and 600 cash give 200 coins and 800
+        // The doubled values are kept for FFnbei: 100 coins and 600 cash give 200 coins and 1200
         // cash.
         nn = coins * 2;
-        mm = cash + nn;
+        mm = cash * 2;
     }
     int nn;
     int mm;
@@ -224,9 +223,7 @@ public class GameManager : MonoBehaviour
         AllAudioSourcesTank.SetActive(false);
         thisSources[0].clip = LevelEndClip;
         thisSources[0].Play();
-        // Unlike GameComplete this defaults to 200 when no cash is stored, so a first loss reads
-        // as 200 plus kill cash.
-        PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash", 200) + Kills * 200);
+        PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash", 0) + Kills * 200);
 
         if(TimerController.instance.time <= 0)
         {

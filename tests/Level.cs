@@ -4,7 +4,10 @@ using Xunit;
 // The engine stand-in keeps static state: one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>A level started as the main menu leaves it: PlayerPrefs set, the scene loaded, a frame run.</summary>
+/// <summary>
+/// A level started as the main menu leaves it: PlayerPrefs set, the scene loaded, and two frames of
+/// no length run (the level's tanks start in the frame after the level is shown).
+/// </summary>
 static class Level
 {
     public static GamePlayScene Start(int levelNo = 1, int equiped = 0, int hei = 0)
@@ -17,7 +20,8 @@ static class Level
         Transformer.PlayerIndex = 0;
         Host.HeldKeys.Clear();
         GamePlayScene scene = GamePlayScene.Load();
-        GamePlayScene.Run(1 / 60f);
+        Host.Frame(0);
+        Host.Frame(0);
         return scene;
     }
 }
