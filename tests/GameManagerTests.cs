@@ -1,4 +1,7 @@
+using System;
+using System.IO;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class GameManagerTests
@@ -94,5 +97,106 @@ public class GameManagerTests
         game.FFnbei();
         Assert.Equal("1200", game.CashRewardText.text);
         Assert.Equal("200", game.CoinsRewardText.text);
+    }
+
+    [Fact]
+    public void TimeRunningOutShowsTheTimeUpPanelAndItsOwnButtonRules()
+    {
+        GameManager game = Level.Start().Manager;
+
+        TimerController.instance.time = 0;
+        Host.Frame(0);
+        Assert.True(game.TimeUpPanel.activeSelf);
+        Assert.False(game.GameOverPanel.activeSelf);
+        game.BtnAction("pause");
+        Assert.False(game.GamePausePanel.activeSelf);
+        game.BtnAction("next");
+        Assert.False(GameManager.FromGamePlay);
+        Assert.Equal("MainMenuNew", SceneManager.GetSceneAt(0).name);
+    }
+
+    [Fact]
+    public void ButtonsPauseResumeRateAndLoadScenes()
+    {
+        GameManager game = Level.Start().Manager;
+        StringWriter log = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(log);
+        game.BtnAction("pause");
+        Console.SetOut(console);
+        Assert.True(game.GamePausePanel.activeSelf);
+        Assert.False(game.AllAudioSourcesTank.activeSelf);
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(game.thisSources[1].isPlaying);
+        Assert.Contains("Zanting", log.ToString());
+        game.BtnAction("resume");
+        Assert.False(game.GamePausePanel.activeSelf);
+        Assert.True(game.AllAudioSourcesTank.activeSelf);
+        Assert.Equal(1, Time.timeScale);
+
+        PlayerPrefs.SetInt("Rated", 0);
+        game.RateNowPanel.SetActive(true);
+        game.BtnAction("later");
+        Assert.False(game.RateNowPanel.activeSelf);
+        Assert.Equal(0, PlayerPrefs.GetInt("Rated"));
+        game.RateNowPanel.SetActive(true);
+        game.BtnAction("now");
+        Assert.False(game.RateNowPanel.activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt("Rated"));
+
+        game.BtnAction("restart");
+        Assert.Null(GameObject.Find("GameManager"));
+        Assert.Equal("GamePlay", SceneManager.GetSceneAt(0).name);
+        game.BtnAction("home");
+        Assert.Equal("MainMenuNew", SceneManager.GetSceneAt(0).name);
+        game.BtnAction("next");
+        Assert.True(GameManager.FromGamePlay);
+    }
+
+    [Fact]
+    public void ReplayingAnOlderLevelUnlocksNothingAndRatingAsksOnItsLevels()
+    {
+        GameManager game = Level.Start(levelNo: 3).Manager;
+
+        PlayerPrefs.SetInt("LevelCompleted", 5);
+        PlayerPrefs.SetInt("Rated", 0);
+        game.isGameComplete = true;
+        Host.Frame(0);
+        Assert.Equal(5, PlayerPrefs.GetInt("LevelCompleted"));
+        Assert.True(game.RateNowPanel.activeSelf);
+    }
+
+    [Fact]
+    public void DoubleRewardButtonShowsOnlyWithHei()
+    {
+        Assert.False(Level.Start(hei: 0).Manager.FFFF.activeSelf);
+    }
+
+    [Fact]
+    public void FireButtonReloadsForTwoAndAHalfSecondsOfGameTime()
+    {
+        GameManager game = Level.Start().Manager;
+
+        game.FireDisable();
+        Assert.False(game.TankFireButton.interactable);
+        GamePlayScene.Run(2.4f);
+        Assert.False(game.TankFireButton.interactable);
+        GamePlayScene.Run(0.2f);
+        Assert.True(game.TankFireButton.interactable);
+    }
+
+    [Fact]
+    public void ClickPlaysOnlyWithSoundOnAndAClip()
+    {
+        GameManager game = Level.Start().Manager;
+
+        PlayerPrefs.SetInt("Sound", 0);
+        game.PlayClick();
+        PlayerPrefs.SetInt("Sound", 1);
+        game.ClickSound = null;
+        game.PlayClick();
+        Assert.False(game.thisSources[1].isPlaying);
+        game.DoneItPlay();
+        Assert.True(game.thisSources[1].isPlaying);
     }
 }
