@@ -57,6 +57,8 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
+            if (active == value)
+                return;
             active = value;
             if (value && activeInHierarchy)
                 Enable();
