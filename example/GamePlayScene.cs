@@ -21,7 +21,6 @@ public class GamePlayScene
     public HeliFanRotation Rotor;
     public FootSteps Steps;
     public ExampleWheelController Wheel;
-    public ForcedReset Reset;
 
     private readonly List<GameObject> activeInFile = new List<GameObject>();
 
@@ -157,6 +156,6 @@ public class GamePlayScene
         Wheel.motionVectorRenderer = wheel.AddComponent<Renderer>();
         GameObject reset = Make("Reset");
         reset.AddComponent<GUITexture>();
-        Reset = reset.AddComponent<ForcedReset>();
+        reset.AddComponent<ForcedReset>();
     }
 }
