@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Drives an enemy tank toward the current player body, steering by the sine of the clamped angle,
-/// and fires on a timer once the player is within half of maxCoverRange.
+/// Drives an enemy tank toward the current player body, steering by the signed sine of the clamped
+/// angle, and fires on a timer once the player is within half of maxCoverRange.
 /// </summary>
 public class EnemyTankAI : MonoBehaviour {
 
@@ -79,8 +79,8 @@ public class EnemyTankAI : MonoBehaviour {
                 // inside StopRange.
                 tankGunController.mainGun.transform.rotation = transform.rotation;
 
-                // Clamping to 0..90 degrees keeps sin in 0..1, so steerInput is never negative;
-                // under 10 degrees the tank drives straight.
+                // Clamping to 0..90 degrees keeps sin in 0..1, and the side the player is on gives
+                // the sign (negative to the left); under 10 degrees the tank drives straight.
                 if(Vector3.Angle(fwd, other) > 90)
                 {
                     angleToPlayer = 90;
@@ -94,11 +94,11 @@ public class EnemyTankAI : MonoBehaviour {
                     angleToPlayer = Vector3.Angle(fwd, other);
                 }
 
-                tankController.steerInput = Mathf.Sin(angleToPlayer * Mathf.Deg2Rad);
+                tankController.steerInput = Mathf.Sin(angleToPlayer * Mathf.Deg2Rad) * Mathf.Sign(Vector3.Cross(fwd, other).y);
 
                 // sin(24 degrees) is about 0.4, so above roughly 24 degrees off target the tank
                 // eases off the gas to a floor near 0.2 while turning.
-                if(tankController.steerInput > 0.4f)
+                if(Mathf.Abs(tankController.steerInput) > 0.4f)
                 {
                     if(fwdInput >= 0.2f)
                         fwdInput -= Time.deltaTime;

@@ -56,6 +56,8 @@ namespace UnityEngine
             return MathF.Acos(Mathf.Clamp(Numerics.Vector3.Dot(from.N, to.N) / lengths, -1, 1)) / Mathf.Deg2Rad;
         }
 
+        public static Vector3 Cross(Vector3 a, Vector3 b) => From(Numerics.Vector3.Cross(a.N, b.N));
+
         public static Vector3 operator +(Vector3 a, Vector3 b) => From(a.N + b.N);
         public static Vector3 operator -(Vector3 a, Vector3 b) => From(a.N - b.N);
         public static Vector3 operator *(Vector3 a, float d) => From(a.N * d);
@@ -106,6 +108,13 @@ namespace UnityEngine
         public static float Sin(float f) => MathF.Sin(f);
 
         public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);
+
+        /// <summary>1 for zero and above, else -1.</summary>
+        public static float Sign(float f) => f >= 0 ? 1 : -1;
+
+        public static float Abs(float f) => MathF.Abs(f);
+
+        public static float Max(float a, float b) => MathF.Max(a, b);
     }
 
     public struct Color

@@ -15,7 +15,7 @@ public class EnemyTankTests
         Assert.True(Controls(enemies[0]).brakeInput > 1);
         Assert.Equal(0, Controls(enemies[0]).gasInput);
         Assert.Equal(1, Shots(enemies[0]));
-        Assert.Equal(1, Controls(enemies[1]).steerInput, 3);
+        Assert.Equal(-1, Controls(enemies[1]).steerInput, 3);
         Assert.Equal(0, Controls(enemies[1]).brakeInput);
         Assert.Equal(1, Shots(enemies[1]));
         Assert.True(Controls(enemies[2]).gasInput <= 0);
