@@ -27,23 +27,21 @@ public class HeliFanRotation : MonoBehaviour
         // long sessions.
         rot += Time.deltaTime * Speed;
 
+        //slow down the fest when game is completed
+        if (IsSlowing)
+        {
+            // Speed stops at zero, on every axis.
+            if (Speed >= 0)
+                Speed = Mathf.Max(Speed - Time.deltaTime * 5000, 0);
+        }
+        else
+        {
+            if (Speed <= 10000)
+                Speed += Time.deltaTime * 5000;
+        }
+
         if (HeliAxisToRotate == Axis.X)
         {
-            //slow down the fest when game is completed
-            if (IsSlowing)
-            {
-                // Speed can drop a little below zero before this check stops it, and only the X
-                // axis speeds up or slows down.
-                if (Speed >= 0)
-                    Speed -= Time.deltaTime * 5000;
-            }
-            else
-            {
-                if (Speed <= 10000)
-                    Speed += Time.deltaTime * 5000;
-            }
-
-
             Body.localRotation = Quaternion.Euler(new Vector3(rot, 0, 0));
         }
         else if(HeliAxisToRotate == Axis.Y)
