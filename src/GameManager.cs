@@ -166,11 +166,11 @@ public class GameManager : MonoBehaviour
 
         // The doubled values are kept for FFnbei: 100 coins and 600 cash give 200 coins and 1200
         // cash.
-        nn = coins * 2;
-        mm = cash * 2;
+        doubledCoins = coins * 2;
+        doubledCash = cash * 2;
     }
-    int nn;
-    int mm;
+    int doubledCoins;
+    int doubledCash;
     public void Fanfan()
     {
         VIPbuy.Instance.Fanbei();
@@ -180,8 +180,8 @@ public class GameManager : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("Fanbei") == 1)
         {
-            CashRewardText.text = mm.ToString();
-            CoinsRewardText.text = nn.ToString();
+            CashRewardText.text = doubledCash.ToString();
+            CoinsRewardText.text = doubledCoins.ToString();
         }
     }
     void GameComplete()
