@@ -16,7 +16,6 @@ public class EnemyTankAI : MonoBehaviour {
     public float maxCoverRange;
     public float StopRange;
 
-    private int angler = 1;
     public float FireDelay;
 
     public GameObject ExplosionEffect;
