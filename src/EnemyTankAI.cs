@@ -35,7 +35,7 @@ public class EnemyTankAI : MonoBehaviour {
 
     }
 
-    private float fireDelayTemp;
+    private float fireTimer;
 
     private float distance;
     private float angleToPlayer;
@@ -60,13 +60,13 @@ public class EnemyTankAI : MonoBehaviour {
 
             // The timer only counts up while the player is in cover range, so shots resume where
             // they left off when the player comes back.
-            fireDelayTemp += Time.deltaTime;
+            fireTimer += Time.deltaTime;
 
             // With maxCoverRange 100 the tank fires only inside 50 units, even though it chases
             // from 100.
-            if(fireDelayTemp >= FireDelay && distance < maxCoverRange/2)
+            if(fireTimer >= FireDelay && distance < maxCoverRange/2)
             {
-                fireDelayTemp = 0;
+                fireTimer = 0;
                 tankGunController.Fire();
             }
 
@@ -106,9 +106,9 @@ public class EnemyTankAI : MonoBehaviour {
                 {
                     // When nearly lined up the tank may also fire here without the half-range
                     // check above.
-                    if(fireDelayTemp >= FireDelay)
+                    if(fireTimer >= FireDelay)
                     {
-                        fireDelayTemp = 0;
+                        fireTimer = 0;
                         tankGunController.Fire();
                     }
 
