@@ -6,8 +6,6 @@ using UnityStandardAssets.CrossPlatformInput;
 [RequireComponent(typeof(GUITexture))]
 public class ForcedReset : MonoBehaviour
 {
-    public ForcedReset() { }
-
     void Update() 
     {
         if (CrossPlatformInputManager.GetButtonDown("ResetObject")) 
