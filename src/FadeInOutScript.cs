@@ -9,9 +9,9 @@ public class FadeInOutScript : MonoBehaviour
     /// <summary>By clicking on Fade the fading image will turn on for some time to give a smooth transition.</summary>
     public void FadeInOut(Image fadeImage)
     {
-        StartCoroutine(wait(fadeImage));
+        StartCoroutine(Fade(fadeImage));
     }
-    IEnumerator wait(Image fadeImage)
+    IEnumerator Fade(Image fadeImage)
     {
         fadeImage.gameObject.SetActive(true);
         Color tempColor = fadeImage.color;
