@@ -27,7 +27,7 @@ public class HeliFanRotation : MonoBehaviour
         // long sessions.
         rot += Time.deltaTime * Speed;
 
-        //slow down the fest when game is completed
+        //slow down the fan when game is completed
         if (IsSlowing)
         {
             // Speed stops at zero, on every axis.
